@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MenuButton : MonoBehaviour
+{
+
+	public string menuScene;
+	
+	public void LoadMenu ()
+	{
+		SoundManager.Botao ();
+		LoadingScreen.CarregarCenaDiferente (menuScene);
+	}
+
+}
