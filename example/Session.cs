@@ -20,13 +20,14 @@ public class Session
         Play(Ceiling);
     }
 
-    // Plays frames until nothing waits, an IMGUI dialog waits for an answer, or the time is up.
+    // Plays frames until nothing waits, an IMGUI dialog waits for an answer, or the time is up; at least two,
+    // so that the picture shows what the input did.
     public void Play(float seconds, bool untilIdle = true)
     {
         for (float t = 0; t < seconds && !EngineHost.Quit; t += EngineHost.FrameTime)
         {
             EngineHost.Frame();
-            if (untilIdle && (!EngineHost.Waiting || GUI.lastFrame.Any(d => !d.enabled))) break;
+            if (untilIdle && t > 0 && (!EngineHost.Waiting || GUI.lastFrame.Any(d => !d.enabled))) break;
         }
     }
 

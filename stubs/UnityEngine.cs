@@ -84,9 +84,11 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
+            bool received = false;
             foreach (var b in components.OfType<MonoBehaviour>().ToArray())
-                if (!EngineHost.Call(b, methodName, value))
-                    Console.Error.WriteLine("SendMessage " + methodName + " has no receiver on " + name);
+                received |= EngineHost.Call(b, methodName, value);
+            if (!received)
+                Console.Error.WriteLine("SendMessage " + methodName + " has no receiver on " + name);
         }
     }
 
