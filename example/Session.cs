@@ -58,7 +58,7 @@ public class Session
         var target = dot < 0 ? null : Find(words[0].Substring(0, dot));
         if (target == null) return false;
         var name = words[0].Substring(dot + 1);
-        foreach (var c in target.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.gameObject == target))
+        foreach (var c in target.GetComponents<MonoBehaviour>())
         {
             var m = c.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == words.Length - 1);
             if (m == null) continue;

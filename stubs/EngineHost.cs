@@ -86,9 +86,15 @@ namespace UnityEngine
                 {
                     w.seconds -= Time.deltaTime;
                     if (w.seconds > 0 || !b.waiting.Contains(w)) continue;
-                    if (w.routine == null) b.waiting.Remove(w);
-                    if (w.routine == null) Call(b, w.method);
-                    else if (!Step(w)) b.waiting.Remove(w);
+                    if (w.routine != null)
+                    {
+                        if (!Step(w)) b.waiting.Remove(w);
+                    }
+                    else
+                    {
+                        b.waiting.Remove(w);
+                        Call(b, w.method);
+                    }
                 }
             GUI.drawing = new List<GUI.Drawn>();
             foreach (var b in all)

@@ -1,4 +1,5 @@
-// Stand-in for Unity's uGUI components (UnityEngine.UI): plain state, shown by the host's text picture.
+// Stand-in for Unity's uGUI components (UnityEngine.UI), plain state shown by the host's text picture,
+// and for its SceneManager (UnityEngine.SceneManagement), which hands the scene to load to EngineHost.
 namespace UnityEngine.UI
 {
     public class Button : Behaviour
