@@ -53,13 +53,12 @@ namespace UnityEngine
         internal static void Wake(GameObject root)
         {
             if (building) return;
-            foreach (var o in root.Tree().ToArray())
-                foreach (var b in o.components.OfType<MonoBehaviour>().ToArray())
-                    if (!b.awake && o.activeInHierarchy)
-                    {
-                        b.awake = true;
-                        Call(b, "Awake");
-                    }
+            foreach (var b in root.GetComponentsInChildren<MonoBehaviour>())
+                if (!b.awake && b.gameObject.activeInHierarchy)
+                {
+                    b.awake = true;
+                    Call(b, "Awake");
+                }
         }
 
         static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy && b.gameObject.components.Contains(b);

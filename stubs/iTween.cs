@@ -26,11 +26,12 @@ public class iTween : MonoBehaviour
     static float Get(Hashtable args, string key, float otherwise)
         => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
 
+    static Vector3 Position(Hashtable args, Vector3 p) => new Vector3(Get(args, "x", p.x), Get(args, "y", p.y), Get(args, "z", p.z));
+
+    static Vector3 Lerp(Vector3 a, Vector3 b, float f) => new Vector3(a.x + (b.x - a.x) * f, a.y + (b.y - a.y) * f, a.z + (b.z - a.z) * f);
+
     public static void MoveTo(GameObject target, Hashtable args)
-    {
-        var p = target.transform.position;
-        Launch(target, "move", args, p, new Vector3(Get(args, "x", p.x), Get(args, "y", p.y), Get(args, "z", p.z)));
-    }
+        => Launch(target, "move", args, target.transform.position, Position(args, target.transform.position));
 
     public static void RotateAdd(GameObject target, Hashtable args)
     {
@@ -45,9 +46,7 @@ public class iTween : MonoBehaviour
     public static void MoveUpdate(GameObject target, Hashtable args)
     {
         var p = target.transform.position;
-        float step = Math.Min(1f, Time.deltaTime / Get(args, "time", 1f));
-        target.transform.position = new Vector3(p.x + (Get(args, "x", p.x) - p.x) * step, p.y + (Get(args, "y", p.y) - p.y) * step,
-            p.z + (Get(args, "z", p.z) - p.z) * step);
+        target.transform.position = Lerp(p, Position(args, p), Math.Min(1f, Time.deltaTime / Get(args, "time", 1f)));
     }
 
     static void Launch(GameObject target, string kind, Hashtable args, Vector3 from, Vector3 to)
@@ -64,7 +63,7 @@ public class iTween : MonoBehaviour
     {
         elapsed += args.ContainsKey("ignoretimescale") && (bool)args["ignoretimescale"] ? Time.unscaledDeltaTime : Time.deltaTime;
         float f = time <= 0 ? 1f : Math.Min(1f, elapsed / time);
-        var now = new Vector3(from.x + (to.x - from.x) * f, from.y + (to.y - from.y) * f, from.z + (to.z - from.z) * f);
+        var now = Lerp(from, to, f);
         if (kind == "move") transform.position = now;
         else if (kind == "rotate") transform.localEulerAngles = now;
         else if (args.ContainsKey("onupdate")) gameObject.SendMessage((string)args["onupdate"], now.x);
