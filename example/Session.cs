@@ -1,6 +1,7 @@
 // Unity's part for a run of the game: loads the first scene, takes a typed line as the player's input,
 // plays frames until nothing waits, and draws the screen as text.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -36,9 +37,9 @@ public class Session
     // A line is "wait SECONDS", "Escape", an IMGUI button's label, or Object.Method [argument] as a uGUI button calls it.
     public string Type(string line)
     {
-        if (line.StartsWith("wait "))
+        if (line.StartsWith("wait ") && float.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
         {
-            Play(float.Parse(line.Substring(5)), false);
+            Play(seconds, false);
             return Picture();
         }
         if (line == "Escape")
@@ -62,14 +63,18 @@ public class Session
         {
             var m = c.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == words.Length - 1);
             if (m == null) continue;
-            var args = m.GetParameters().Select(p => Argument(p.ParameterType, words[1])).ToArray();
             try
             {
+                var args = m.GetParameters().Select(p => Argument(p.ParameterType, words[1])).ToArray();
                 m.Invoke(c, args);
             }
             catch (TargetInvocationException e)
             {
                 Console.Error.WriteLine(e.InnerException);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is TargetException)
+            {
+                return false;
             }
             return true;
         }

@@ -14,6 +14,8 @@ public class ProgrammingTests : Play
         Assert.StartsWith("== Menu ==\nMainPanel: Robô Programador", game.Picture());
         Assert.Contains("ActionPanel: Main: | [] |", Type("MainMenu.StartButton"));
         Assert.Equal("Fase1", Application.loadedLevelName);
+        foreach (var line in new[] { "ActionPanel.MainActionButton x", "Lesson.ButtonDown Popp", "wait 1.5s" })
+            Assert.Equal("Nothing answers to: " + line, Type(line));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -65,6 +66,7 @@ public class MenuTests : Play
     public void AndroidBackKeyAsksToQuitAndQuitsOnSimOrAfterFiveSeconds()
     {
         game = new Session(RuntimePlatform.Android);
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Assert.Contains("(Deseja sair do aplicativo?) [Não] [Sim]", Type("Escape"));
         Assert.Contains("[Start](off)", Type("Start"));
         Assert.Equal("Menu", Application.loadedLevelName);
