@@ -184,14 +184,14 @@ public class GUIBase : MonoBehaviour
     protected bool Voltar(int posicao) //voltar generico do botao voltar
     {
         bool result = BotaoVoltarPadrao();
-        int a = Utils.skinEspecial.button.fontSize;
+        int tamanhoFonte = Utils.skinEspecial.button.fontSize;
         Utils.skinEspecial.button.fontSize = (Int32)Utils.H(18f);
         if (result)
         {
             SoundManager.Botao();
             FadeGUI(posicao);
         }
-        Utils.skinEspecial.button.fontSize = a;
+        Utils.skinEspecial.button.fontSize = tamanhoFonte;
         return result;
     }
     #endregion

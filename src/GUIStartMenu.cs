@@ -126,26 +126,26 @@ public class GUIStartMenu : GUIBase
 
     void Options()
     {
-        string desc = string.Empty;
-        string desc2 = string.Empty;
+        string descMusica = string.Empty;
+        string descSFX = string.Empty;
         if (SoundManager.Instance.musicaDeFundoOn)
         {
-            desc = "Music: On";
+            descMusica = "Music: On";
         }
         else
         {
-            desc = "Music: Off";
+            descMusica = "Music: Off";
         }
         if (SoundManager.Instance.sfxOn)
         {
-            desc2 = "Sound SFX: On";
+            descSFX = "Sound SFX: On";
         }
         else
         {
-            desc2 = "Sound SFX: Off";
+            descSFX = "Sound SFX: Off";
         }
 
-        if (GUI.Button(Utils.Rect(Utils.W(5), Utils.H(60), Utils.W(200), Utils.H(50)), desc2, Utils.skinEspecial.button))
+        if (GUI.Button(Utils.Rect(Utils.W(5), Utils.H(60), Utils.W(200), Utils.H(50)), descSFX, Utils.skinEspecial.button))
         {
             SoundManager.Botao();
             if (SoundManager.Instance.sfxOn)
@@ -159,7 +159,7 @@ public class GUIStartMenu : GUIBase
             SalvarOpcoes();
         }
 
-        if (GUI.Button(Utils.Rect(Utils.W(5), Utils.H(115), Utils.W(200), Utils.H(50)), desc, Utils.skinEspecial.button))
+        if (GUI.Button(Utils.Rect(Utils.W(5), Utils.H(115), Utils.W(200), Utils.H(50)), descMusica, Utils.skinEspecial.button))
         {
             SoundManager.Botao();
             if (SoundManager.Instance.musicaDeFundoOn)

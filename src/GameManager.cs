@@ -298,8 +298,7 @@ public class GameManager : MonoBehaviour
                             }
                             break;
                     }
-                    MapManagerTile tempTileTest = map.GetTile(tempX, tempY);
-                    StartCoroutine(PlayerActivate(tempTileTest));
+                    StartCoroutine(PlayerActivate(map.GetTile(tempX, tempY)));
                     break;
                 case MainAction.MainActionType.function1:
                     currentFunctionAction = 0;

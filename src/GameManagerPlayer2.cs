@@ -221,8 +221,7 @@ public class GameManagerPlayer2 : MonoBehaviour {
                         }
                         break;
                 }
-                MapManagerTile tempTileTest = map.GetTile(tempX, tempY);
-                StartCoroutine(PlayerActivate(tempTileTest));
+                StartCoroutine(PlayerActivate(map.GetTile(tempX, tempY)));
                 break;
         }
     }
